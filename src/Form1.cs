@@ -366,6 +366,8 @@ namespace Calendario
 		private void Form1_Load(object sender, System.EventArgs e)
         {
 			showOn=false;
+			cfg=new ClassConfig();
+			readConfiguratonFile();
 			setIcon();
 			//
 			// posizionamento del calendario
@@ -403,7 +405,7 @@ namespace Calendario
 				currentDate=adesso;
 				try{
 					foreach(DateTime dt in monthCalendar1.AnnuallyBoldedDates){
-						if (DateTime.Equals(dt,adesso)){
+						if (dt.Month==adesso.Month && dt.Day==adesso.Day){
 							festivo=true;
 							break;
 						}
@@ -676,8 +678,9 @@ namespace Calendario
 				showOn=true;
 				//rettangolo intorno al mouse
 				cursorRectangle.Location=Cursor.Position;
-				// Anchors the hover rectangle 13 pixels up and left of the cursor.
+				// The hover rectangle is 26x26, 13 pixels on each side of the cursor.
 				cursorRectangle.Offset(-13,-13);
+				cursorRectangle.Size=new Size(26,26);
 				monthCalendar1.TodayDate=System.DateTime.Now;
 				// Moving the selection back a month and then to today makes the view show today's
 				// month even if the user scrolled it away.
