@@ -104,7 +104,13 @@ namespace Calendario
 			string assemblyName = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
 			// creazione del file delle configurazioni
 			XmlDocument configFile = new XmlDocument();
-			configFile.Load(assemblyName);
+			// senza file si parte da una configurazione vuota
+			if (System.IO.File.Exists(assemblyName)){
+				configFile.Load(assemblyName);
+			}
+			else{
+				configFile.AppendChild(configFile.CreateElement("configuration"));
+			}
 
 			XmlNode node;
 			foreach(System.Collections.DictionaryEntry d in cfg){

@@ -590,6 +590,7 @@ namespace Calendario
 			// Apro la finestra di configurazione
 			FormConfig newForm = new FormConfig(cfg);
             newForm.ShowDialog(this);
+            newForm.Dispose();
 
 			// Refreshes the links and menu texts from cfg after the dialog closes.
 			readConfiguratonFile();

@@ -223,6 +223,9 @@ public class Form1Tests : IDisposable
 	[Fact]
 	public void WriteAddsSectionAndEntriesUpdatesThemAndNeverWritesDocumentLink()
 	{
+		File.Delete(configPath);
+		new ClassConfig().write();
+		Assert.Contains("<add key=\"home.text\"", File.ReadAllText(configPath));
 		SetConfig("<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration></configuration>");
 		ClassConfig cfg = new ClassConfig();
 		Assert.Equal("", cfg.getKey("unknown.key"));
