@@ -436,7 +436,7 @@ namespace Calendario
 			if (imgMoon>14){
 				imgMoon=0;
 			}
-			picMoon.Image = (Image) imageListMoon.Images[imgMoon];
+			picMoon.Image = imageListMoon.Images[imgMoon];
 		}
 		private void setZodiac(DateTime dt){
 			//Devo fare il confronto tra il mese e venire fuori con il segno che va
@@ -498,7 +498,7 @@ namespace Calendario
 			}
 			//Vado dentro ad imageListZodiac e prendo la LA cella copn l'immagine
 			//del segno relativo al giorno attuale
-			picZodiac.Image = (Image) imageListZodiac.Images[iconaZodiac];
+			picZodiac.Image = imageListZodiac.Images[iconaZodiac];
 			//Prendo in lblZodiac il testo relativo al giorno in cui sono
 			lblZodiac.Text=testo;
 		}
