@@ -101,12 +101,12 @@ namespace Calendario
         public void write()
         {
 			// nome del file di configurazione
-			string assemblyName = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+			string configFileName = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
 			// creazione del file delle configurazioni
 			XmlDocument configFile = new XmlDocument();
 			// senza file si parte da una configurazione vuota
-			if (System.IO.File.Exists(assemblyName)){
-				configFile.Load(assemblyName);
+			if (System.IO.File.Exists(configFileName)){
+				configFile.Load(configFileName);
 			}
 			else{
 				configFile.AppendChild(configFile.CreateElement("configuration"));
@@ -145,7 +145,7 @@ namespace Calendario
 				}
 			}
 			// Overwrites the running program's own config file.
-			configFile.Save(assemblyName);
+			configFile.Save(configFileName);
 		}
 	}
 }
