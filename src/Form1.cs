@@ -644,20 +644,20 @@ namespace Calendario
 			timerChangeDay.Start();
 		}
 		private int moonFase(DateTime dt){
-			int g=dt.Year;
+			int anno=dt.Year;
 			int m;
 			// aureo runs from 1 to 19, and epacta from 0 to 29.
-			int aureo=g%19+1;
+			int aureo=anno%19+1;
 			int epacta=(11*(aureo-1))%30;
 			int[] e={0,0,1,0,1,2,3,4,5,7,7,9,9};
 			// Only years 551 to 2199 are handled. Other years return -1.
-			if(g>=551 && g<=1582)
+			if(anno>=551 && anno<=1582)
 				m=epacta+8;
-			else if (g>=1583&&g<=1699)
+			else if (anno>=1583&&anno<=1699)
 				m=epacta+1;
-			else if(g>=1700&&g<=1899)
+			else if(anno>=1700&&anno<=1899)
 				m=epacta;
-			else if (g>=1900&&g<=2199)
+			else if (anno>=1900&&anno<=2199)
 				m=epacta-1;
 			else
 				return -1;
